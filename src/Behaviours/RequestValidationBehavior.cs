@@ -23,7 +23,7 @@ namespace FenvoRix.OnSite.Infrastructure.Behaviours
         /// </summary>
         public Task<TResponse> Handle(TRequest request, CancellationToken cancellationToken, RequestHandlerDelegate<TResponse> next)
         {
-            var context = new ValidationContext(request);
+            var context = new ValidationContext<TRequest>(request);
             var failures = _validators
                 .Select(v => ((IValidator)v).Validate(context))
                 .SelectMany(result => result.Errors)

@@ -1,0 +1,6 @@
+namespace FenvoRix.OnSite.Application.Messages.Queries.GetParentContainerIdentifier
+{
+    public class ParentContainerDto
+    {
+    }
+}
