@@ -25,7 +25,7 @@ namespace FenvoRix.OnSite.Infrastructure.Behaviours
         {
             var context = new ValidationContext<TRequest>(request);
             var failures = _validators
-                .Select(v => ((IValidator)v).Validate(context))
+                .Select(v => v.Validate(context))
                 .SelectMany(result => result.Errors)
                 .Where(f => f != null)
                 .ToList();
